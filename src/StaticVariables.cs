@@ -520,6 +520,7 @@ public class StaticVariables : MonoBehaviour {
 				Tuto_oneMore = PlayerPrefs.GetInt (PrefTuto_oneMore);
 		
 				lastLeveltryBaseHP = PlayerPrefs.GetInt (PreflastLeveltryBaseHP);
+				lastLevelWin = PlayerPrefs.GetInt (PreflastLevelWin);
 				
 				totalStars = PlayerPrefs.GetInt (PreftotalStars);
 				

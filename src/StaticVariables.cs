@@ -904,7 +904,7 @@ public class StaticVariables : MonoBehaviour {
 		{
 			bool result = false;
 			
-			float rnd = Random.Range(0,100);
+			float rnd = Random.Range(0f,100f);
 			
 			
 			

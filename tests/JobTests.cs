@@ -343,7 +343,7 @@ public class JobTests
 	{
 		HashSet<bool> flips = new HashSet<bool>();
 		HashSet<float> multipliers = new HashSet<float>();
-		for (int i = 0; i < 300; i++)
+		for (int i = 0; i < 2000; i++)
 		{
 			Assert.True(StaticVariables.coinFlip(1));
 			flips.Add(StaticVariables.coinFlip(2));
@@ -351,7 +351,7 @@ public class JobTests
 			multipliers.Add(StaticVariables.blockMultiplyAmount);
 			Assert.True(multiplied ? StaticVariables.blockMultiplyAmount >= 1 : StaticVariables.blockMultiplyAmount == 1);
 			Assert.True(StaticVariables.Percent(100));
-			Assert.False(StaticVariables.Percent(-1));
+			Assert.False(StaticVariables.Percent(0));
 		}
 		Assert.Equal(2, flips.Count);
 		Assert.Subset(new HashSet<float> { 1, 2, 3, 4, 5 }, multipliers);

@@ -10,11 +10,6 @@ namespace UnityEngine
 	public class Component
 	{
 		public GameObject gameObject;
-
-		public Transform transform
-		{
-			get { return gameObject.transform; }
-		}
 	}
 
 	public class MonoBehaviour : Component

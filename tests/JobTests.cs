@@ -148,6 +148,7 @@ public class JobTests
 		PlayerPrefs.SetInt("B4IsInUse", 1);
 		PlayerPrefs.SetInt("B4IsNew", 1);
 		StaticVariables.isDebug = true;
+		StaticVariables.lastLevelWin = 0;
 
 		StaticVariables.getPrefs();
 

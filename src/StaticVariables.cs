@@ -699,7 +699,7 @@ public class StaticVariables : MonoBehaviour {
 // Tell if block will be muliplied or not
 	public static bool multiplyBlock ()
 	{
-		bool tralaa = false;
+		bool multiplied = false;
 		
 		maxMultiplier = 5;
 		
@@ -709,9 +709,9 @@ public class StaticVariables : MonoBehaviour {
 			{
 			
 			blockMultiplyAmount =  Mathf.Floor(Random.Range(1.5f,maxMultiplier));
-			tralaa = true;
+			multiplied = true;
 			}
-	return tralaa;
+	return multiplied;
 	}
 	
 	/// <summary>

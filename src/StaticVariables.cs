@@ -684,7 +684,7 @@ public class StaticVariables : MonoBehaviour {
 		
 		int randomCoin;
 		
-		randomCoin = (int)Mathf.Floor(Random.Range(0,max));
+		randomCoin = Random.Range(0,max);
 		if (randomCoin == 0)
 		{
 			flip = true;
@@ -813,14 +813,14 @@ public class StaticVariables : MonoBehaviour {
 		{
 			// The division is integer division, so the percentages round down. For example, last
 			// 100 and target 200: 100+50=150 is below 200, so the new HP is 100+34=134.
-			int temp = (int)Mathf.Ceil(lastLeveltryBaseHP + ((baseBlockHP *25)/100));
+			int temp = lastLeveltryBaseHP + ((baseBlockHP *25)/100);
 			if (temp >= baseBlockHP)
 			{
-				baseBlockHP = (int)Mathf.Ceil(lastLeveltryBaseHP + ((baseBlockHP *8)/100));
+				baseBlockHP = lastLeveltryBaseHP + ((baseBlockHP *8)/100);
 			}
 			else
 			{
-				baseBlockHP = (int)Mathf.Ceil(lastLeveltryBaseHP + ((baseBlockHP *17)/100));
+				baseBlockHP = lastLeveltryBaseHP + ((baseBlockHP *17)/100);
 			}
 			
 				
@@ -922,15 +922,13 @@ public class StaticVariables : MonoBehaviour {
 		
 		
 	/// <summary>
-	/// The Max over a one-element list just returns that card's level, so this adds up all card
-	/// levels. A running sum of 0 is raised to 1. The total is then divided by 3 with ball strength
-	/// added, or by 2 without, and rounded up.
+	/// Adds up all card levels. A running sum of 0 is raised to 1. The total is then divided by 3
+	/// with ball strength added, or by 2 without, and rounded up.
 	/// </summary>
 	public static int CalculateAverageCardLevel(bool includeBalls)
 		{
 			int result;
 			float temp = 0;
-			List<int> temp2; 
 			int loopFront;
 			int loopBack;
 			float returnResult;
@@ -941,9 +939,7 @@ public class StaticVariables : MonoBehaviour {
 
 				for (; loopFront<powerFrontList.Count;)
 				{
-					temp2 = new List<int>();
-					temp2.Add(powerFrontList[loopFront].currentLevel);
-					temp += Mathf.Max(temp2.ToArray());
+					temp += powerFrontList[loopFront].currentLevel;
 					if (temp == 0)
 					{
 						temp =1;
@@ -953,11 +949,7 @@ public class StaticVariables : MonoBehaviour {
 	
 				for (loopBack = 0; loopBack<powerBacklist.Count;)
 				{
-					
-					temp2 = new List<int>();
-					temp2.Add(powerBacklist[loopBack].currentLevel);
-					temp += Mathf.Max(temp2.ToArray());
-
+					temp += powerBacklist[loopBack].currentLevel;
 					if (temp == 0)
 					{
 						temp =1;

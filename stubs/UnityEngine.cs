@@ -298,19 +298,6 @@ namespace UnityEngine
 		{
 			return value < min ? min : (value > max ? max : value);
 		}
-
-		public static int Max(params int[] values)
-		{
-			int max = 0;
-			for (int i = 0; i < values.Length; i++)
-			{
-				if (i == 0 || values[i] > max)
-				{
-					max = values[i];
-				}
-			}
-			return max;
-		}
 	}
 
 	public static class Random

@@ -310,7 +310,7 @@ public class StaticVariables : MonoBehaviour {
 	public static string scene = "game";
 	
 	[System.NonSerialized]
-	public static Vector3 ballOrigine = new Vector3(2.5f, -9.44f, 0);
+	public static Vector3 ballOrigine = new Vector3(2.5f, FloorY, 0);
 	
 	[System.NonSerialized]
 	public static string PrefCurrentLevel = "PrefCurrentLevel";
